@@ -115,15 +115,6 @@ public class level02 : MonoBehaviour
 		Texture texBtn0 = null;
 		Texture texBtn1 = null;
 		Texture texBtn2 = null;
-		Texture tayr = null;
-		Texture tayu = null;
-		Texture taya = null;
-		Texture tabr = null;
-		Texture tabu = null;
-		Texture taba = null;
-		Texture tagr = null;
-		Texture tagu = null;
-		Texture taga = null;
 		float widthFactor;
 		float heightFactor;
 		float factor;
@@ -184,47 +175,45 @@ public class level02 : MonoBehaviour
 
 		// Each row starts with the three plain buttons, then swaps in the "b" variant for the
 		// current mode to mark the selection.
-		tayr = btnNone40;
-		tayu = btnUser40;
-		taya = btnCom40;
-		if (modeRed == 0)  tayr = btnNone40b;
-		else if (modeRed == 1) tayu = btnUser40b;
-		else if (modeRed == 2) taya = btnCom40b;
-		if (GUI.Button(new Rect(150,235,80,40), tayr, styBtn)) {selRed = btnNone48; modeRed = 0; fPlayC();}
-		if (GUI.Button(new Rect(255,235,80,40), tayu, styBtn)) {selRed = btnUser48; modeRed = 1; fPlayC();}
-		if (GUI.Button(new Rect(360,235,80,40), taya, styBtn)) {selRed = btnCom48; modeRed = 2; fPlayC();}
+		texBtn0 = btnNone40;
+		texBtn1 = btnUser40;
+		texBtn2 = btnCom40;
+		if (modeRed == 0)  texBtn0 = btnNone40b;
+		else if (modeRed == 1) texBtn1 = btnUser40b;
+		else if (modeRed == 2) texBtn2 = btnCom40b;
+		if (GUI.Button(new Rect(150,235,80,40), texBtn0, styBtn)) {selRed = btnNone48; modeRed = 0; fPlayC();}
+		if (GUI.Button(new Rect(255,235,80,40), texBtn1, styBtn)) {selRed = btnUser48; modeRed = 1; fPlayC();}
+		if (GUI.Button(new Rect(360,235,80,40), texBtn2, styBtn)) {selRed = btnCom48; modeRed = 2; fPlayC();}
 
-		tabr = btnNone40;
-		tabu = btnUser40;
-		taba = btnCom40;
-		if (modeYlw == 0)  tabr = btnNone40b;
-		else if (modeYlw == 1) tabu = btnUser40b;
-		else if (modeYlw == 2) taba = btnCom40b;
-		if (GUI.Button(new Rect(150,310,80,40), tabr, styBtn)) {selYlw = btnNone48; modeYlw = 0; fPlayC();}
-		if (GUI.Button(new Rect(255,310,80,40), tabu, styBtn)) {selYlw = btnUser48; modeYlw = 1; fPlayC();}
-		if (GUI.Button(new Rect(360,310,80,40), taba, styBtn)) {selYlw = btnCom48; modeYlw = 2; fPlayC();}
+		texBtn0 = btnNone40;
+		texBtn1 = btnUser40;
+		texBtn2 = btnCom40;
+		if (modeYlw == 0)  texBtn0 = btnNone40b;
+		else if (modeYlw == 1) texBtn1 = btnUser40b;
+		else if (modeYlw == 2) texBtn2 = btnCom40b;
+		if (GUI.Button(new Rect(150,310,80,40), texBtn0, styBtn)) {selYlw = btnNone48; modeYlw = 0; fPlayC();}
+		if (GUI.Button(new Rect(255,310,80,40), texBtn1, styBtn)) {selYlw = btnUser48; modeYlw = 1; fPlayC();}
+		if (GUI.Button(new Rect(360,310,80,40), texBtn2, styBtn)) {selYlw = btnCom48; modeYlw = 2; fPlayC();}
 
-		// The blue row reuses the tag* locals and the green row reuses the tab* ones. Each set is
-		// reassigned in full before use, so sharing them is harmless.
-		tagr = btnNone40;
-		tagu = btnUser40;
-		taga = btnCom40;
-		if (modeBlu == 0)  tagr = btnNone40b;
-		else if (modeBlu == 1) tagu = btnUser40b;
-		else if (modeBlu == 2) taga = btnCom40b;
-		if (GUI.Button(new Rect(150,385,80,40), tagr, styBtn)) {selBlu = btnNone48; modeBlu = 0; fPlayC();}
-		if (GUI.Button(new Rect(255,385,80,40), tagu, styBtn)) {selBlu = btnUser48; modeBlu = 1; fPlayC();}
-		if (GUI.Button(new Rect(360,385,80,40), taga, styBtn)) {selBlu = btnCom48; modeBlu = 2; fPlayC();}
+		texBtn0 = btnNone40;
+		texBtn1 = btnUser40;
+		texBtn2 = btnCom40;
+		if (modeBlu == 0)  texBtn0 = btnNone40b;
+		else if (modeBlu == 1) texBtn1 = btnUser40b;
+		else if (modeBlu == 2) texBtn2 = btnCom40b;
+		if (GUI.Button(new Rect(150,385,80,40), texBtn0, styBtn)) {selBlu = btnNone48; modeBlu = 0; fPlayC();}
+		if (GUI.Button(new Rect(255,385,80,40), texBtn1, styBtn)) {selBlu = btnUser48; modeBlu = 1; fPlayC();}
+		if (GUI.Button(new Rect(360,385,80,40), texBtn2, styBtn)) {selBlu = btnCom48; modeBlu = 2; fPlayC();}
 
-		tabr = btnNone40;
-		tabu = btnUser40;
-		taba = btnCom40;
-		if (modeGrn == 0)  tabr = btnNone40b;
-		else if (modeGrn == 1) tabu = btnUser40b;
-		else if (modeGrn == 2) taba = btnCom40b;
-		if (GUI.Button(new Rect(150,460,80,40), tabr, styBtn)) {selGrn = btnNone48; modeGrn = 0; fPlayC();}
-		if (GUI.Button(new Rect(255,460,80,40), tabu, styBtn)) {selGrn = btnUser48; modeGrn = 1; fPlayC();}
-		if (GUI.Button(new Rect(360,460,80,40), taba, styBtn)) {selGrn = btnCom48; modeGrn = 2; fPlayC();}
+		texBtn0 = btnNone40;
+		texBtn1 = btnUser40;
+		texBtn2 = btnCom40;
+		if (modeGrn == 0)  texBtn0 = btnNone40b;
+		else if (modeGrn == 1) texBtn1 = btnUser40b;
+		else if (modeGrn == 2) texBtn2 = btnCom40b;
+		if (GUI.Button(new Rect(150,460,80,40), texBtn0, styBtn)) {selGrn = btnNone48; modeGrn = 0; fPlayC();}
+		if (GUI.Button(new Rect(255,460,80,40), texBtn1, styBtn)) {selGrn = btnUser48; modeGrn = 1; fPlayC();}
+		if (GUI.Button(new Rect(360,460,80,40), texBtn2, styBtn)) {selGrn = btnCom48; modeGrn = 2; fPlayC();}
 
 		GUI.Label (new Rect(50,520,400,40), do4, styBtn);
 		GUI.Label (new Rect(50,550,100,40), str246, styBtn4);
