@@ -28,16 +28,13 @@ public class mutes1 : MonoBehaviour
 		// Two materials are needed. Having only one would throw an index error when muted.
 		if (materials.Length == 0)
 			return;
-		int intTemp;
 		// PlayerPrefs is polled every frame, so a change made by any screen shows up on the next
 		// frame.
 		if (PlayerPrefs.GetInt("iSound") == 1) {
-			intTemp = 0;
-			renderer.sharedMaterial = materials[intTemp];
+			renderer.sharedMaterial = materials[0];
 		}
 		else {
-			intTemp = 1;
-			renderer.sharedMaterial = materials[intTemp];
+			renderer.sharedMaterial = materials[1];
 		}
 		audio.volume = 0.1f;
 		if (PlayerPrefs.GetInt("iSound") == 1) {
