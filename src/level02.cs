@@ -111,7 +111,7 @@ public class level02 : MonoBehaviour
 	void OnGUI()
 	{
 		int cnt = 0;
-		bool gg;
+		bool hasUser;
 		Texture texBtn0 = null;
 		Texture texBtn1 = null;
 		Texture texBtn2 = null;
@@ -229,12 +229,12 @@ public class level02 : MonoBehaviour
 			// On a device at least one colour must be a user, or the start is refused. In the
 			// editor an all-auto match is allowed for testing.
 			if (!Application.isEditor) {
-				gg = false;
-				if (modeRed == 1) gg = true;
-				if (modeYlw == 1) gg = true;
-				if (modeBlu == 1) gg = true;
-				if (modeGrn == 1) gg = true;
-				if (!gg) cnt = 0;
+				hasUser = false;
+				if (modeRed == 1) hasUser = true;
+				if (modeYlw == 1) hasUser = true;
+				if (modeBlu == 1) hasUser = true;
+				if (modeGrn == 1) hasUser = true;
+				if (!hasUser) cnt = 0;
 			}
 			// When the start is refused, only the click sound plays and nothing is saved.
 			if (cnt > 1) { 
